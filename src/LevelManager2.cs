@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives the odd-numbered levels: the animal starts on the rope and the level completes once play
-/// begins.
+/// Drives the odd-numbered levels: the animal starts on the rope and the level completes once it is
+/// released over the landing zone.
 /// </summary>
 public class LevelManager2 : MonoBehaviour {
 	
