@@ -329,14 +329,17 @@ namespace UnityEngine
         public static void Frame(float length)
         {
             Time.Advance(length);
-            for (List<MonoBehaviour> starting = Scripts().Where(s => !s.started).ToList(); starting.Count > 0; starting = Scripts().Where(s => !s.started).ToList())
+            List<MonoBehaviour> starting;
+            do
             {
+                starting = Scripts().Where(s => !s.started).ToList();
                 foreach (MonoBehaviour script in starting.Where(s => !s.started && Live(s)))
                 {
                     script.started = true;
                     script.Call("Start");
                 }
             }
+            while (starting.Count > 0);
             foreach (MonoBehaviour script in Scripts().Where(s => s.started))
             {
                 if (Live(script))
