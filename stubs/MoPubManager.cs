@@ -1,12 +1,13 @@
 // Stand-in for the MoPub ad service, which is not rebuilt: no ad network is called; each call prints
 // what it did.
 using System;
+using System.Collections.Generic;
 
 public class MoPubManager
 {
     public static string interstitial_GO = "interstitial_GO";
     public static string interstitial_MM = "interstitial_MM";
-    static System.Collections.Generic.HashSet<string> loaded = new System.Collections.Generic.HashSet<string>();
+    static HashSet<string> loaded = new HashSet<string>();
 
     public static void Load_Interstitial(string adUnitId)
     {

@@ -216,7 +216,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
         public Vector3 forward { get { return worldRotation * Vector3.forward; } }
         public Vector3 right { get { return worldRotation * Vector3.right; } }
         public Vector3 up { get { return worldRotation * Vector3.up; } }
