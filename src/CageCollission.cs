@@ -18,10 +18,10 @@ public class CageCollission : MonoBehaviour
         ChopperController._instance.EngineCrash.GetComponent<AudioSource>().minDistance = 10;
         ChopperController._instance.EngineCrash.GetComponent<AudioSource>().clip = ChopperController._instance.EngineCrashSound;
         ChopperController._instance.EngineCrash.GetComponent<AudioSource>().Play();
-        // The pitch is set after Play, so the random 0.8 to 1.2 range takes effect mid-clip.
+        // The pitch, set right after Play, is a random 0.8 to 1.2 and stretches or shortens the clip.
         ChopperController._instance.EngineCrash.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.8f, 1.2f);
-        // Destroying after the clip length removes the temporary sound object once it has
-        // finished.
-        Destroy(ChopperController._instance.EngineCrash, ChopperController._instance.EngineCrashSound.length);
+        // Destroying after the clip length at that pitch removes the temporary sound object once it
+        // has finished.
+        Destroy(ChopperController._instance.EngineCrash, ChopperController._instance.EngineCrashSound.length / ChopperController._instance.EngineCrash.GetComponent<AudioSource>().pitch);
     }
 }

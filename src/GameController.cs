@@ -84,9 +84,8 @@ public class GameController : MonoBehaviour
             Gametime = Gametime - Time.deltaTime;
             Timetext.text = "" + (int)Gametime;
         }
-        // Once time runs out, Fail is called again every frame; it only repeats the same panel
-        // changes and ad call.
-        if (Gametime <= 0)
+        // Once time runs out, Fail is called once: the fail panel is up after it.
+        if (Gametime <= 0 && !Panels[3].activeSelf)
         {
             Fail();
         }

@@ -42,12 +42,14 @@ public class HeliTrigger : MonoBehaviour {
             if (GameController._instance.Levelno == 0 || GameController._instance.Levelno == 2 || GameController._instance.Levelno == 4 || GameController._instance.Levelno == 6 || GameController._instance.Levelno == 8 || GameController._instance.Levelno == 10 || GameController._instance.Levelno == 12 || GameController._instance.Levelno == 14)
             {
                 LevelManager1.inst.HeliReached = false;
+                LevelManager1.inst.CancelInvoke("Helireachedfun");
 				print("enter");
             }
 
 			else if (GameController._instance.Levelno == 1 || GameController._instance.Levelno == 3 || GameController._instance.Levelno == 5 || GameController._instance.Levelno == 7 || GameController._instance.Levelno == 9 || GameController._instance.Levelno == 11 || GameController._instance.Levelno == 13 || GameController._instance.Levelno == 15)
             {  
 				LevelManager2.inst.HeliReached = false;
+				LevelManager2.inst.CancelInvoke("Helireachedfun");
             }
 
 

@@ -43,8 +43,8 @@ public class LevelManager1 : MonoBehaviour
             Helireachedfun();
         }
 
-        // Once the bucket is attached, Complete is scheduled 3.5 seconds later; this Invoke
-        // repeats every frame.
+        // Once the bucket is attached, Complete is scheduled 3.5 seconds later, unless it is
+        // already pending.
         if (GameController._instance.bucketattached)
         {
             for (int i = 0; i <= GameController._instance.Controls.Length - 1; i++)
@@ -52,7 +52,10 @@ public class LevelManager1 : MonoBehaviour
 
                 GameController._instance.Controls[i].SetActive(false);
             }
-            Invoke("waitcomplete", 3.5f);
+            if (!IsInvoking("waitcomplete"))
+            {
+                Invoke("waitcomplete", 3.5f);
+            }
         }
     
         // The intro camera runs until Startanimtime has passed, then StartAnimcomp shows the start
@@ -91,14 +94,16 @@ public class LevelManager1 : MonoBehaviour
 
         if (HeliReached)
         {
-            // While the zone is held, fill grows at 0.4 per second each frame and via the 0.2 s
-            // Invoke; at 60 fps from Update alone, 0.95 takes about 2.4 seconds.
+            // While the zone is held, fill grows at 0.4 per second from Update, so 0.95 takes about
+            // 2.4 seconds; the one pending 0.2 s Invoke runs only when a frame takes longer.
             GameController._instance.parkingslider.fillAmount += Time.deltaTime * 0.4f;
+            CancelInvoke("Helireachedfun");
             Invoke("Helireachedfun", 0.2f);
         }
         if (GameController._instance.parkingslider.fillAmount > 0.95f)
         {
             HeliReached = false;
+            CancelInvoke("Helireachedfun");
             GameController._instance.Arrow.SetActive(false);
             GameController._instance.parkingslider.gameObject.SetActive(false);
             // Making the body kinematic freezes the helicopter while the rope and animal take

@@ -44,17 +44,23 @@ public class LevelManager2 : MonoBehaviour {
 			Helireachedfun ();
 		}
 		
-		// Once the timer runs and no bucket is attached, controls go off, a Rigidbody is added to
-		// the hanging object and Complete is scheduled; this repeats every frame.
+		// Once the timer runs and no bucket is attached, controls go off, the hanging object gets a
+		// Rigidbody and Complete is scheduled, each of the last two once.
 		if (GameController._instance.timeon && !GameController._instance.bucketattached)
 		{			
 			for (int i = 0; i <= GameController._instance.Controls.Length - 1; i++)
 			{
 				
 				GameController._instance.Controls[i].SetActive(false);
-				RopeControllerRealisticNoSpring._instance.whatIsHangingFromTheRope.gameObject.AddComponent<Rigidbody>();
+				if (RopeControllerRealisticNoSpring._instance.whatIsHangingFromTheRope.GetComponent<Rigidbody>() == null)
+				{
+					RopeControllerRealisticNoSpring._instance.whatIsHangingFromTheRope.gameObject.AddComponent<Rigidbody>();
+				}
 			}
-			Invoke ("waitcomplete", 3.5f);
+			if (!IsInvoking ("waitcomplete"))
+			{
+				Invoke ("waitcomplete", 3.5f);
+			}
 		}
 		
 		if (animtime < Startanimtime && !GameController._instance.timeon)
@@ -91,13 +97,16 @@ public class LevelManager2 : MonoBehaviour {
 		
 		if(HeliReached)
 		{
-			// Fill grows at 0.4 per second each frame plus the 0.2 s Invoke until it passes 0.95.
+			// Fill grows at 0.4 per second each frame until it passes 0.95; the one pending 0.2 s
+			// Invoke runs only when a frame takes longer.
 			GameController._instance.parkingslider.fillAmount+=Time.deltaTime*0.4f;
+			CancelInvoke("Helireachedfun");
 			Invoke("Helireachedfun",0.2f);
 		}
 		if(GameController._instance.parkingslider.fillAmount>0.95f)
 		{
 			HeliReached=false;
+			CancelInvoke("Helireachedfun");
 			GameController._instance.Arrow.SetActive(false);
 			GameController._instance.parkingslider.gameObject.SetActive(false);
             GameController._instance.Helicopter[GameController._instance.HeliSelected].GetComponent<Rigidbody>().isKinematic = true;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -111,12 +112,12 @@ public class GameTests
     {
         Play(0);
         Do("enter");
-        Program.Run(0.3f);
-        Assert.InRange(Game.parkingslider.fillAmount, 0.01f, 0.9f);
+        Program.Run(1f);
+        Assert.InRange(Game.parkingslider.fillAmount, 0.35f, 0.45f);
         Do("exit");
         Assert.Equal(0f, Game.parkingslider.fillAmount);
         Program.Run(3f);
-        Assert.Equal(0f, Game.parkingslider.fillAmount);
+        Assert.True(Game.parkingslider.fillAmount == 0f && !Game.parkingslider.gameObject.activeSelf);
         Game.Levels[0].transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter", Game.Cagepos[0].transform.GetComponentInChildren<Collider>());
         Program.Run(1f);
         Assert.Equal(0f, Game.parkingslider.fillAmount);
@@ -138,7 +139,8 @@ public class GameTests
         Assert.Equal(Game.ropes[0].transform.position.y - 10f, hooked, 2);
         Program.Run(2f);
         Assert.True(Load.position.y > hooked + 5f);
-        Program.Run(1.5f);
+        // A slow frame: Complete still runs once.
+        Engine.Frame(1.5f);
         Assert.True(Game.Panels[2].activeSelf && Time.timeScale == 0f);
         Assert.Equal("250", Game.Scoretext.text);
         Assert.Equal("350", Game.TotalScoretext.text);
@@ -171,13 +173,19 @@ public class GameTests
         Assert.Equal(end.ToString(), Load.position.ToString());
         Assert.True(end.z > 25f && !Game.Panels[2].activeSelf);
         Do("enter");
+        Program.Run(1f);
+        Assert.InRange(Game.parkingslider.fillAmount, 0.35f, 0.45f);
+        Do("exit");
+        Program.Run(0.3f);
+        Assert.False(Game.parkingslider.gameObject.activeSelf);
+        Do("enter");
         Program.Run(3f);
         Do("attachdetatchbucket");
         Program.Run(1f);
         Assert.True(Load.position.y < end.y - 3f && Load.GetComponent<Rigidbody>() != null);
-        Program.Run(2.6f);
+        Engine.Frame(2.6f);
         Assert.True(Game.Panels[2].activeSelf);
-        Assert.Equal("500", Game.Scoretext.text);
+        Assert.Equal("500", Game.TotalScoretext.text);
     }
 
     [Fact]
@@ -212,6 +220,14 @@ public class GameTests
         Game.Gametime = 0.05f;
         Program.Run(0.1f);
         Assert.True(Game.Panels[3].activeSelf);
+        // Fail runs once: an ad that is ready again is not shown again.
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        MoPubManager.Load_Interstitial(MoPubManager.interstitial_GO);
+        Program.Run(0.1f);
+        Console.SetOut(console);
+        Assert.DoesNotContain("ad: shown", output.ToString());
     }
 
     [Fact]

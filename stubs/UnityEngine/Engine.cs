@@ -173,7 +173,17 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.Later(time, gameObject, () => Call(methodName));
+            Engine.Later(time, gameObject, () => Call(methodName), (this, methodName));
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.pending.RemoveAll(p => Equals(p.call, (this, methodName)));
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.pending.Any(p => Equals(p.call, (this, methodName)));
         }
 
         public static void print(object message)
@@ -299,11 +309,12 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        static List<(float due, GameObject owner, Action run)> pending = new List<(float, GameObject, Action)>();
+        // An Invoke's call is its script and method name; a delayed Destroy has none.
+        internal static List<(float due, GameObject owner, Action run, object call)> pending = new List<(float, GameObject, Action, object)>();
 
-        internal static void Later(float seconds, GameObject owner, Action run)
+        internal static void Later(float seconds, GameObject owner, Action run, object call = null)
         {
-            pending.Add((Time.time + seconds, owner, run));
+            pending.Add((Time.time + seconds, owner, run, call));
         }
 
         internal static void Clear()
