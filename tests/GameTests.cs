@@ -185,6 +185,7 @@ public class GameTests
         Assert.True(Load.position.y < end.y - 3f && Load.GetComponent<Rigidbody>() != null);
         Engine.Frame(2.6f);
         Assert.True(Game.Panels[2].activeSelf);
+        Assert.Equal("500", Game.Scoretext.text);
         Assert.Equal("500", Game.TotalScoretext.text);
     }
 
