@@ -85,9 +85,9 @@ public class LevelManager2 : MonoBehaviour {
 		GameController._instance.Arrow.SetActive(true);
         // Physics is released only when play starts.
         GameController._instance.Helicopter[GameController._instance.HeliSelected].GetComponent<Rigidbody>().isKinematic = false;
-	   GameObject Temp= GameObject.Find("HeliCube");
-		if (Temp != null) {
-			Temp.GetComponent<BoxCollider>().enabled = true;
+	   GameObject heliCube= GameObject.Find("HeliCube");
+		if (heliCube != null) {
+			heliCube.GetComponent<BoxCollider>().enabled = true;
 		}
 		
 	}
