@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public class Gizmopathscript : MonoBehaviour
 {
-    private Transform theArray;
+    private Transform pathRoot;
     public Color raycolor = Color.blue;
     public List<Transform> path_objs = new List<Transform>();
     void OnDrawGizmos()
@@ -13,9 +13,9 @@ public class Gizmopathscript : MonoBehaviour
         Gizmos.color = raycolor;
         // GetComponentInChildren returns this object's own Transform, so the loop walks its direct
         // children.
-        theArray = GetComponentInChildren<Transform>();
+        pathRoot = GetComponentInChildren<Transform>();
         path_objs.Clear();
-        foreach (Transform path_obj in theArray)
+        foreach (Transform path_obj in pathRoot)
         {
             if (path_obj != this.transform)
             {
