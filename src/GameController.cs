@@ -295,10 +295,8 @@ public class GameController : MonoBehaviour
         Panels[6].SetActive(false);
         //Score calculation
         int scoreforlevel;
-        int totalscore;
         // Score grows with the level: level index 2 earns (2+1)*250 = 750.
         scoreforlevel = (Levelno + 1) * 250;
-        totalscore = scoreforlevel + PlayerPrefs.GetInt("Score", 0);
         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score") + scoreforlevel);
         Scoretext.text = "" + scoreforlevel;
         // Time taken is the level limit minus the remaining seconds: 120 - 45 = 75.
